@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class CallPause : MonoBehaviour {
+
+
+	void myCallPause()
+	{
+	}
+
+	void OnEnable()
+	{
+	}
+
+	void OnDisable()
+	{
+	}
+}
