@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Tilts the bike with torque while an arrow key or a UI flag is held. No torque is applied after
-/// the rider is killed.
+/// Tilts the bike with torque while an arrow key or a UI flag is held, pushes it forward while Go is
+/// held and brakes it while Stop is held. No torque or push is applied after the rider is killed.
 /// </summary>
 public class BikeTilt : MonoBehaviour {
 	public static bool left;
@@ -28,7 +28,12 @@ public class BikeTilt : MonoBehaviour {
 				// out.
 				GetComponent<Rigidbody>().AddTorque (Vector3.left*4000f);
 			}
+			if (Input.GetKey ("up") || GameButClick.go)
+				GetComponent<Rigidbody>().AddForce (transform.forward*4000f);
 		}
+
+		if (GameButClick.stop)
+			GetComponent<Rigidbody>().AddForce (-GetComponent<Rigidbody>().velocity*GetComponent<Rigidbody>().mass*2f);
 
 		if(GameButClick.killed == false)
 		{

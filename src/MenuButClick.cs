@@ -81,6 +81,7 @@ public class MenuButClick : MonoBehaviour {
 		
 		OptionsBut = GameObject.Find("OptionsBut");
 		ShopBut = GameObject.Find("ShopBut");
+		ShopButRoot = GameObject.Find("ShopButRoot");
 		
 		// A previous scene may have left time scaled or audio paused. garageOpen's WaitForSeconds
 		// uses scaled time, so it needs timeScale 1.

@@ -23,6 +23,11 @@ public class WordsSelectLanguage : MonoBehaviour {
         deviceLocalization = ConvertToLocalizationFronLanguage(deviceLanguage);
 	}
 
+	void Start ()
+	{
+		SetWords(new string[] { "EN", "ZH", "DE", "FR", "IT", "PT", "ES", "KO", "JA", "RU" });
+	}
+
     /// <summary>
     /// supportedLanguage must not be null. The device code wins if it is listed; otherwise the
     /// first entry is used. An empty array changes nothing.
