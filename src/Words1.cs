@@ -81,7 +81,6 @@ public class Words1 : MonoBehaviour
     /// </summary>
     public static void SetLocalization(string nLocalization)
     {
-        nLocalization = "RU";
         // The block codes here are EN, CN, DE, FR, IT, PT, ES, KR, JP, RU and PL. They have to
         // match the strings returned by ConvertToLocalizationFronLanguage, because a device
         // language that maps to a code with no block gets no text of its own.

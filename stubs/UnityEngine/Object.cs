@@ -60,7 +60,8 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelf = true;
+        internal bool active = true;
+        public bool activeSelf { get { return active; } }
         internal bool asset;
         Transform _transform;
 
@@ -81,7 +82,7 @@ namespace UnityEngine
         {
             get
             {
-                if (destroyed || asset || !activeSelf) return false;
+                if (destroyed || asset || !active) return false;
                 Transform p = _transform.parent;
                 return p == null || p.gameObject.activeInHierarchy;
             }
@@ -89,10 +90,10 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if (activeSelf == value) return;
+            if (active == value) return;
             bool was = activeInHierarchy;
             if (!value) Engine.Deactivate(this, was);
-            activeSelf = value;
+            active = value;
             if (value && activeInHierarchy && !Engine.loading) Engine.Wake(this);
         }
 
