@@ -291,10 +291,10 @@ public class MenuButClick : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Escape is handled only by these two buttons. On the main camera position it quits the
-		// app; anywhere else it returns the camera to the main view.
+		// Escape is handled only by PlayBut, so one press is not seen twice in a frame. On the main
+		// camera position it quits the app; anywhere else it returns the camera to the main view.
 		if (Input.GetKeyDown(KeyCode.Escape)){
-			if (this.name == "PlayBut" || this.name == "GameSettingsBut") {
+			if (this.name == "PlayBut") {
 				if (MenuCameraLook.curCamPos == MenuCameraLook.mainCamPos){
 					Debug.Log("Quit");
 					Application.Quit();

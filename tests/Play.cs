@@ -17,14 +17,26 @@ public class Play : IDisposable
     readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
     int mark;
 
+    // The game's statics as the program starts.
+    static readonly Dictionary<FieldInfo, object> launch = new Dictionary<FieldInfo, object>();
+
+    static Play()
+    {
+        foreach (Type t in typeof(GameButClick).Assembly.GetTypes())
+        {
+            if (t.ContainsGenericParameters) continue;
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (!f.IsLiteral && !f.IsInitOnly && !typeof(Delegate).IsAssignableFrom(f.FieldType)) launch[f] = f.GetValue(null);
+            }
+        }
+    }
+
     public Play(string scene = null, Dictionary<string, int> prefs = null)
     {
         Directory.CreateDirectory(folder);
         Engine.Reset();
-        foreach (Type t in typeof(GameButClick).Assembly.GetTypes())
-        {
-            if (t.TypeInitializer != null && !t.ContainsGenericParameters) t.TypeInitializer.Invoke(null, null);
-        }
+        foreach (KeyValuePair<FieldInfo, object> f in launch) f.Key.SetValue(null, f.Value);
         AMEvents.Ad.Banner.adDisabled = false;
         Application.networkSwitch = true;
         Screen.width = 1280;
