@@ -349,6 +349,14 @@ public static class Scenes
         lose.AddComponent<Animation>().enabled = false;
         lose.AddComponent<TweenRotation>().enabled = false;
 
+        // The back buttons before PauseBut, so one Escape is not both opened and closed in a frame.
+        GameObject pause = Obj("PauseSub", ui);
+        foreach (string name in new[] { "PauseBackToGameBut", "PauseExitBut", "PauseRetryBut", "MusicBut", "SoundBut" })
+            Control(name, pause).AddComponent<UISprite>();
+        Obj("PauseReplay", pause).AddComponent<UITexture>();
+        Bars(pause);
+        Control("ShopBackToGameBut", ui).transform.localPosition = new Vector3(0, 2000, 0);
+
         GameObject go = Control("GoBut", ui);
         go.AddComponent<TweenScale>();
         Mark(Obj("arrow", go));
@@ -364,13 +372,6 @@ public static class Scenes
         Mark(Obj("kvad", Control("ReplayBut", ui)));
         Control("PauseBut", ui);
         Control("ReplayBut2", ui).transform.localPosition = new Vector3(0, 2000, 0);
-        Control("ShopBackToGameBut", ui).transform.localPosition = new Vector3(0, 2000, 0);
-
-        GameObject pause = Obj("PauseSub", ui);
-        foreach (string name in new[] { "PauseBackToGameBut", "PauseExitBut", "PauseRetryBut", "MusicBut", "SoundBut" })
-            Control(name, pause).AddComponent<UISprite>();
-        Obj("PauseReplay", pause).AddComponent<UITexture>();
-        Bars(pause);
 
         GameObject result = Obj("ResultSub", ui);
         for (int k = 1; k <= 3; k++) Obj("Star" + k, result, 100 * (k - 2));
