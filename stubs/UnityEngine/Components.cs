@@ -103,13 +103,8 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        float? _aspect;
 
-        public float aspect
-        {
-            get { return _aspect ?? (float)Screen.width / Screen.height; }
-            set { _aspect = value; }
-        }
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
     }
 
     public class Texture : Object { }

@@ -36,7 +36,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { None, Escape, UpArrow, LeftArrow, RightArrow }
 
     public static class Input
     {
@@ -56,8 +56,6 @@ namespace UnityEngine
                 case "left": return held.Contains(KeyCode.LeftArrow);
                 case "right": return held.Contains(KeyCode.RightArrow);
                 case "up": return held.Contains(KeyCode.UpArrow);
-                case "down": return held.Contains(KeyCode.DownArrow);
-                case "escape": return held.Contains(KeyCode.Escape);
             }
             return false;
         }
@@ -280,7 +278,6 @@ namespace UnityEngine
         readonly MemoryStream received = new MemoryStream();
         string cacheFile;
 
-        public string url { get; private set; }
         public bool isDone { get; private set; }
         public string error { get; private set; }
         public float progress { get; private set; }
@@ -289,7 +286,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             try
             {
                 if (url.StartsWith("http://") || url.StartsWith("https://"))
