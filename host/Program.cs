@@ -10,6 +10,7 @@ public static class Program
     public static int Main()
     {
         Console.OutputEncoding = System.Text.Encoding.UTF8;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Host.Start(Console.Out);
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
@@ -74,6 +75,8 @@ public static class Host
     static bool Run(string[] w)
     {
         string arg = w.Length > 1 ? w[1] : null;
+        // A name may hold spaces ("Main Camera"): it runs to the end of the line, or to the method.
+        string name = string.Join(" ", w, 1, Math.Max(0, w.Length - (w[0] == "send" ? 2 : 1)));
         switch (w[0])
         {
             case "wait":
@@ -82,14 +85,14 @@ public static class Host
             case "click":
             case "press":
             case "release":
-                GameObject button = Tappable(arg);
+                GameObject button = Tappable(name);
                 if (button == null) break;
                 if (w[0] != "release") button.SendMessage("OnPress", true);
                 if (w[0] != "press") button.SendMessage("OnPress", false);
                 if (w[0] == "click") button.SendMessage("OnClick");
                 break;
             case "send":
-                Need(arg).SendMessage(w[2]);
+                Need(name).SendMessage(w[w.Length - 1]);
                 break;
             case "keydown":
             case "keyup":
@@ -123,7 +126,7 @@ public static class Host
                 Screen.height = int.Parse(w[2]);
                 break;
             case "show":
-                output.WriteLine(Show(Need(arg)));
+                output.WriteLine(Show(Need(name)));
                 return true;
             case "prefs":
                 output.WriteLine(PlayerPrefs.Dump());
