@@ -3,7 +3,7 @@
 // They hold their values; audio logs what it plays and a Rigidbody moves by its velocities.
 namespace UnityEngine
 {
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+    public enum RigidbodyInterpolation { None, Interpolate }
 
     public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezeRotation = 112 }
 

@@ -73,8 +73,6 @@ namespace UnityEngine
             if (!asset) Engine.objects.Add(this);
         }
 
-        public GameObject() : this("New Game Object") { }
-
         public Transform transform { get { return _transform; } }
         public GameObject gameObject { get { return this; } }
 
