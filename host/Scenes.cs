@@ -10,6 +10,9 @@ public static class Scenes
 {
     public const string First = "loader";
 
+    // The coins each track holds, as many as CheckPointDetector counts as all of them.
+    static readonly int[] Coins = { 2, 15, 20, 16, 17, 26, 20, 22, 23, 25, 13, 27, 26, 34, 23, 25 };
+
     public static readonly string[] Tracks =
     {
         "tutor",
@@ -116,6 +119,7 @@ public static class Scenes
         loader.prog = Obj("Prog", ui).AddComponent<UI2DSprite>();
         loader.prog.fillAmount = 0f;
         loader.url = BundleUrl;
+        loader.isLoadingStreamingAssets = Environment.GetEnvironmentVariable("GAME_STREAMING_ASSETS") != null;
         loader.nameSceneFirstLoad = "start";
         loader.nameSceneNextLoad = "start";
 
@@ -317,7 +321,7 @@ public static class Scenes
         Obj("StartCheckPoint", road, 0, 0, 0).AddComponent<BoxCollider>();
         for (int k = 1; k <= 6; k++) Obj("CheckPoint" + k, road, 0, 0, 100 * k).AddComponent<BoxCollider>();
         Obj("FinishCheckPoint", road, 0, 0, 700).AddComponent<BoxCollider>();
-        for (int k = 0; k < 35; k++) Obj("Coin", road, 0, 1, 10 + 15 * k).AddComponent<BoxCollider>();
+        for (int k = 0; k < Coins[Array.IndexOf(Tracks, scene)]; k++) Obj("Coin", road, 0, 1, 10 + 15 * k).AddComponent<BoxCollider>();
         GameObject nitro = Obj("Nitro", road, 0, 1, 50);
         nitro.AddComponent<BoxCollider>();
         nitro.AddComponent<Animation>();

@@ -74,6 +74,15 @@ public class AssetBundlesLoadManager : MonoBehaviour
 
 	IEnumerator DownloadAndCache()
 	{
+		// Progress, speed and timer are shown only when the package was not cached at startup. They
+		// are started once and follow www as each attempt replaces it; the size request is not shown.
+		www = null;
+		if (!isCached)
+		{
+			StartCoroutine(LoadingState());
+			StartCoroutine(TimerLoaded());
+		}
+
 		// Loops until a request finishes with no error, building a new request on each attempt.
 		while (true)
 		{
@@ -88,13 +97,6 @@ public class AssetBundlesLoadManager : MonoBehaviour
 			{
 				www = WWW.LoadFromCacheOrDownload(url + "AssetBundles/"
 					+ Utility.GetPlatformName() + "/package", version);
-			}
-
-			// Progress, speed and timer are shown only when the package was not cached at startup.
-			if (!isCached)
-			{
-				StartCoroutine(LoadingState());
-				StartCoroutine(TimerLoaded());
 			}
 
 			yield return www;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The bike's engine sound: it takes the saved effect volume and mute, and revs while Go is held or
-/// the garage bike is started.
+/// The bike's engine sound: it takes the saved effect volume and mute, and revs in a race while Go
+/// (the button or the Up key) is held, in the menu while the garage bike is started.
 /// </summary>
 public class SoundController : MonoBehaviour {
 
@@ -19,7 +19,8 @@ public class SoundController : MonoBehaviour {
 
 	void Update()
 	{
-		GetComponent <AudioSource> ().pitch = (GameButClick.go || MenuButClick.bikeGo == 1) ? 2f : 1f;
+		GetComponent <AudioSource> ().pitch = (Application.loadedLevelName == "menu"
+			? MenuButClick.bikeGo == 1 : GameButClick.go || Input.GetKey ("up")) ? 2f : 1f;
 	}
 
 	public void SND()

@@ -164,6 +164,10 @@ public class MenuTests
             Assert.Equal("menu", Application.loadedLevelName);
             play.Do("wait 0.4");
             Assert.Equal("Sand_location_3", Application.loadedLevelName);
+            play.Do("wait 0.1");
+            Assert.Equal(1f, play.Get<AudioSource>("MOTORBIKE2").pitch);
+            play.Do("press GoBut");
+            Assert.Equal(2f, play.Get<AudioSource>("MOTORBIKE2").pitch);
         }
     }
 
@@ -204,6 +208,13 @@ public class MenuTests
             Assert.Contains("analytics: Internet_podl_close", play.Do("click InternetClose"));
             Assert.False(play.Get("Internet").activeSelf);
             Assert.False(PurchaseError.active);
+        }
+        using (Play play = new Play("Sand_location_1", Prefs("character", 1)))
+        {
+            string log = play.Do("click InternetClose");
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "Internet_podl_close"));
+            Assert.DoesNotContain("error", log);
+            Assert.False(play.Get("Internet").activeSelf);
         }
     }
 

@@ -160,6 +160,7 @@ public class RaceTests
         using (Play play = Race())
         {
             Finish(play, 10, 15);
+            Assert.Null(play.Get("Coin"));
             Assert.True(CheckPointDetector.ended);
             Assert.False(play.Get("GoBut").activeSelf);
             Assert.False(GameButClick.go);
@@ -359,6 +360,14 @@ public class RaceTests
             int time = CheckPointDetector.raceTime;
             play.Do("keyup Escape", "wait 2");
             Assert.Equal(time, CheckPointDetector.raceTime);
+            if (pause == "keydown Escape")
+            {
+                play.Do("keydown Escape", "keyup Escape", "wait 1");
+                Assert.Equal(2000f, play.Get("PauseSub").transform.localPosition.y);
+                Assert.True(play.Get("GoBut").activeSelf);
+                Assert.True(CheckPointDetector.raceTime > time);
+                return;
+            }
             PlayerPrefs.SetFloat("soundVolume", 0.2f);
             play.Do("slide SoundBar 0.2");
             string log = play.Do("click PauseBackToGameBut");

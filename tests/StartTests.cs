@@ -54,6 +54,8 @@ public class StartTests
         }
     }
 
+    // An unreadable url is retried; failed package attempts don't speed up the loader's clock;
+    // GAME_STREAMING_ASSETS takes the StreamingAssets branch instead of the url.
     [Fact]
     public void LoaderKeepsRetryingAnUnreadableUrl()
     {
@@ -62,6 +64,36 @@ public class StartTests
             string log = play.Do("wait 3");
             Assert.DoesNotContain("Size AssetBundles", log);
             Assert.Equal(Scenes.First, Application.loadedLevelName);
+        }
+        string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        string url = Bundles(folder, 1000000);
+        string package = Path.Combine(folder, "server", "AssetBundles", Utility.GetPlatformName(), "package");
+        File.Move(package, package + ".later");
+        using (Play play = WithUrl(url))
+        {
+            play.Do("wait 2");
+            File.Move(package + ".later", package);
+            string log = play.Do("wait 1");
+            string speed = log.Substring(log.LastIndexOf("loader speed: "));
+            Assert.Matches(@"^loader speed: [5-9](\.\d)? MB/s", speed);
+        }
+        string streaming = Application.streamingAssetsPath;
+        Environment.SetEnvironmentVariable("GAME_STREAMING_ASSETS", Path.Combine(folder, "server"));
+        Application.streamingAssetsPath = Path.Combine(folder, "server");
+        try
+        {
+            using (Play play = WithUrl("file:///nonexistent/folder/"))
+            {
+                string log = play.Do("wait 3");
+                Assert.Contains("Size AssetBundles: 50MB", log);
+                Assert.Contains("scene: start", log);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_STREAMING_ASSETS", null);
+            Application.streamingAssetsPath = streaming;
+            Directory.Delete(folder, true);
         }
     }
 

@@ -185,7 +185,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random rng = new System.Random(1);
+        // Seeded from the clock, so each start differs, as on a device.
+        static System.Random rng = new System.Random(System.Environment.TickCount);
 
         public static void InitState(int seed) { rng = new System.Random(seed); }
 

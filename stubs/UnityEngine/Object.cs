@@ -128,8 +128,10 @@ namespace UnityEngine
         }
 
         // Calls the named method, private ones too, on every script of this object.
+        // No message reaches an object that is not active.
         public void SendMessage(string method, object value = null)
         {
+            if (!activeInHierarchy) return;
             foreach (Component c in components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
