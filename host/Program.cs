@@ -198,6 +198,8 @@ public static class Host
         if (slider != null) s.Append(" value " + slider.value);
         UIGrid grid = go.GetComponent<UIGrid>();
         if (grid != null) s.Append(" cellWidth " + grid.cellWidth);
+        UICenterOnChild center = go.GetComponent<UICenterOnChild>();
+        if (center != null && center.centeredObject != null) s.Append(" centred " + center.centeredObject.name);
         Collider collider = go.GetComponent<Collider>();
         if (collider != null) s.Append(" collider " + (collider.enabled ? "on" : "off"));
         Rigidbody body = go.GetComponent<Rigidbody>();

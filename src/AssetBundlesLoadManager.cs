@@ -53,7 +53,9 @@ public class AssetBundlesLoadManager : MonoBehaviour
     // Проверяем закэширован ли пакет
     bool IsCached()
     {
-        if (Caching.IsVersionCached(url + "AssetBundles/"
+        // Checked under the path DownloadAndCache loads it from.
+        if (Caching.IsVersionCached((isLoadingStreamingAssets ? Utility.GetFixStreamingAssetsPath()
+            + Application.streamingAssetsPath + "/" : url) + "AssetBundles/"
             + Utility.GetPlatformName() + "/package", version))
         {
             return true;

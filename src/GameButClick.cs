@@ -455,11 +455,11 @@ public class GameButClick : MonoBehaviour
 			}
 			else
 			{
-				base.GetComponent<UISprite>().spriteName = "b_music_off";
+				base.GetComponent<UISprite>().spriteName = "b_music_on";
 				PlayerPrefs.SetFloat("musicVolume", this.mscPrevPos);
 				Navigation.MusicBarStatic = this.mscPrevPos;
 				Navigation.instance.GetSettings();
-				Debug.Log("b_music_off 2");
+				Debug.Log("b_music_on 2");
 			}
 			break;
 		case "SoundBut":
@@ -482,7 +482,7 @@ public class GameButClick : MonoBehaviour
 			}
 			else
 			{
-				base.GetComponent<UISprite>().spriteName = "b_sound_off";
+				base.GetComponent<UISprite>().spriteName = "b_sound_on";
 				PlayerPrefs.SetFloat("soundVolume", this.sndPrevPos);
 				Navigation.SoundBarStatic = this.sndPrevPos;
 				Navigation.instance.GetSettings();

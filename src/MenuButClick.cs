@@ -258,7 +258,8 @@ public class MenuButClick : MonoBehaviour {
 			
 			break;
 		// LeftBut caches all three location roots, which its own clicks later centre on, and it
-		// shows desert as selected on start.
+		// shows desert as selected on start, or the forest or city that a finished track left in
+		// location.
 		case "LeftBut":
 		desertLocation = GameObject.Find("Desert");
 		forestLocation = GameObject.Find("Forest");
@@ -276,6 +277,17 @@ public class MenuButClick : MonoBehaviour {
 			locking.MakePixelPerfect();
 			
 			locking.GetComponent<Collider>().enabled = false;
+			if (location > 1){
+				if (GameObject.Find ("CenterOnChild")) {
+					GameObject.Find("CenterOnChild").GetComponent<UICenterOnChild>().CenterOn((location == 2 ? forestLocation : cityLocation).transform);
+				}
+				locking = GameObject.Find(location == 2 ? "ForestLock" : "CityLock").GetComponent<UITexture>();
+				bool owned = Shop.Get(location == 2 ? "forest" : "city") != 0;
+				locking.mainTexture = Instantiate(Resources.Load(owned ? "play" : "lock")) as Texture;
+				locking.MakePixelPerfect();
+				
+				locking.GetComponent<Collider>().enabled = !owned;
+			}
 			break;
 		// RightBut caches its own copies of the location roots, because these fields are per
 		// instance.
@@ -355,11 +367,11 @@ public class MenuButClick : MonoBehaviour {
 				Debug.Log ("b_music_on");
 			}
 			else{
-				GetComponent<UISprite>().spriteName = "b_music_off";
+				GetComponent<UISprite>().spriteName = "b_music_on";
 				PlayerPrefs.SetFloat("musicVolume", mscPrevPos);
 				Navigation.MusicBarStatic = mscPrevPos;
 				Navigation.instance.GetSettings();
-				Debug.Log ("b_music_off 2");
+				Debug.Log ("b_music_on 2");
 			}
 			break;
 		case "SoundBut":
@@ -379,7 +391,7 @@ public class MenuButClick : MonoBehaviour {
 				Navigation.instance.GetSettings();
 			}
 			else{
-				GetComponent<UISprite>().spriteName = "b_sound_off";
+				GetComponent<UISprite>().spriteName = "b_sound_on";
 				PlayerPrefs.SetFloat("soundVolume", sndPrevPos);
 				Navigation.SoundBarStatic = sndPrevPos;
 				Navigation.instance.GetSettings();

@@ -35,9 +35,7 @@ public class SoundBike : MonoBehaviour {
 	void newsound()
 	{
 		print ("soundVolume " + PlayerPrefs.GetFloat("soundVolume"));
-		// With no default given, a missing soundVolume reads as 0, so tires stay silent until the
-		// value is saved.
-		volume = PlayerPrefs.GetFloat("soundVolume");
+		volume = PlayerPrefs.GetFloat("soundVolume", 0.5f);
 		mute = PlayerPrefs.GetInt("soundMute", 0) == 1 ? true : false;
 	}
 

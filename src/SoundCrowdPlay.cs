@@ -88,7 +88,7 @@ public class SoundCrowdPlay : MonoBehaviour {
 	public void playOh(){
 		GetComponent <AudioSource> ().volume = 1f *  volume;
 		GetComponent <AudioSource> ().mute = mute;
-			// Range(1,5) gives 1 to 4; cases 1 and 3 both play oh1, so oh3 is never chosen.
+			// Range(1,5) gives 1 to 4.
 			int k = Random.Range (1,5);
 			switch (k) {
 			case 1:
@@ -98,7 +98,7 @@ public class SoundCrowdPlay : MonoBehaviour {
 				GetComponent <AudioSource> ().PlayOneShot (oh2);
 				break;
 			case 3:
-				GetComponent <AudioSource> ().PlayOneShot (oh1);
+				GetComponent <AudioSource> ().PlayOneShot (oh3);
 				break;
 			case 4:
 				GetComponent <AudioSource> ().PlayOneShot (oh4);
@@ -110,11 +110,11 @@ public class SoundCrowdPlay : MonoBehaviour {
 	public void playWow(){
 		GetComponent <AudioSource> ().volume = 1f *  volume;
 		GetComponent <AudioSource> ().mute = mute;
-			// Range(1,4) gives 1 to 3; cases 1 and 2 both play wow2, so wow1 is never chosen.
+			// Range(1,4) gives 1 to 3.
 			int k = Random.Range (1,4);
 			switch (k) {
 			case 1:
-				GetComponent <AudioSource> ().PlayOneShot (wow2);
+				GetComponent <AudioSource> ().PlayOneShot (wow1);
 				break;
 			case 2:
 				GetComponent <AudioSource> ().PlayOneShot (wow2);
@@ -129,11 +129,11 @@ public class SoundCrowdPlay : MonoBehaviour {
 	public void playYeah(){
 		GetComponent <AudioSource> ().volume = 1f *  volume;
 		GetComponent <AudioSource> ().mute = mute;
-			// Range(1,4) only gives 1 to 3, so cases 4 to 6 are never reached.
-			int k = Random.Range (1,4);
+			// Range(1,7) gives 1 to 6.
+			int k = Random.Range (1,7);
 			switch (k) {
 			case 1:
-				GetComponent <AudioSource> ().PlayOneShot (yeah2);
+				GetComponent <AudioSource> ().PlayOneShot (yeah1);
 				break;
 			case 2:
 				GetComponent <AudioSource> ().PlayOneShot (yeah2);
@@ -142,7 +142,7 @@ public class SoundCrowdPlay : MonoBehaviour {
 				GetComponent <AudioSource> ().PlayOneShot (yeah3);
 				break;
 			case 4:
-				GetComponent <AudioSource> ().PlayOneShot (yeah3);
+				GetComponent <AudioSource> ().PlayOneShot (yeah4);
 				break;
 			case 5:
 				GetComponent <AudioSource> ().PlayOneShot (yeah5);

@@ -587,12 +587,14 @@ public class Words1 : MonoBehaviour
             case SystemLanguage.Portuguese: return "PT";
             case SystemLanguage.Polish: return "PL";
             case SystemLanguage.French: return "FR";
-            case SystemLanguage.Chinese: return "CN";
+            case SystemLanguage.Chinese:
+            case SystemLanguage.ChineseSimplified:
+            case SystemLanguage.ChineseTraditional: return "CN";
             case SystemLanguage.Japanese: return "JP";
             case SystemLanguage.Russian: return "RU";
             case SystemLanguage.Korean: return "KR";
             case SystemLanguage.Turkish: return "TR";
-            case SystemLanguage.Thai: return "TW";
+            case SystemLanguage.Thai: return "TH";
             default: return "undefined";
         }
     }

@@ -520,7 +520,9 @@ public class Words2 : MonoBehaviour
             case SystemLanguage.Portuguese: return "PT";
             case SystemLanguage.Polish: return "PL";
             case SystemLanguage.French: return "FR";
-            case SystemLanguage.Chinese: return "CH";
+            case SystemLanguage.Chinese:
+            case SystemLanguage.ChineseSimplified:
+            case SystemLanguage.ChineseTraditional: return "CH";
             case SystemLanguage.Japanese: return "JP";
             case SystemLanguage.Russian: return "RU";
             case SystemLanguage.Korean: return "KO";

@@ -67,8 +67,8 @@ public class WordsSelectLanguage : MonoBehaviour {
     }
 
     /// <summary>
-    /// Languages not listed, including other Chinese enum values, give "undefined". "EN", "PL" and
-    /// "TR" can be returned, but Words has no branch for them.
+    /// Languages not listed give "undefined"; every Chinese value gives "ZH". "EN", "PL" and "TR"
+    /// can be returned, but Words has no branch for them.
     /// </summary>
     string ConvertToLocalizationFronLanguage(SystemLanguage sLanguage)
     {
@@ -96,6 +96,8 @@ public class WordsSelectLanguage : MonoBehaviour {
                 return "FR";
 
             case SystemLanguage.Chinese:
+            case SystemLanguage.ChineseSimplified:
+            case SystemLanguage.ChineseTraditional:
                 return "ZH";
 
             case SystemLanguage.Japanese:

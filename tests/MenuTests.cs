@@ -59,12 +59,17 @@ public class MenuTests
     [Fact]
     public void MenuEnteredAfterATrackStartsAtTheTrackScreen()
     {
-        using (Play play = new Play(null, Prefs()))
+        using (Play play = new Play(null, Prefs("city", 1, "level1City", 1)))
         {
             MenuCameraLook.cameraMode = 3;
+            MenuButClick.location = 3;
             Engine.LoadScene("menu");
             Engine.Frame();
             Near(MenuCameraLook.trackCamPos, play.Get("Main Camera").transform.position);
+            Assert.Equal("City", play.Get<UICenterOnChild>("CenterOnChild").centeredObject.name);
+            Assert.Equal("play(Clone)", play.Get<UITexture>("CityLock").mainTexture.name);
+            Assert.False(play.Get<Collider>("CityLock").enabled);
+            Assert.True(play.Get<Collider>("Level1But").enabled);
         }
     }
 

@@ -135,12 +135,11 @@ public class RaceTests
             play.Do("wait 2.1");
             Assert.True(play.Get<Collider>("CheeringPoint").enabled);
             Assert.Matches("sound: laugh[12] ", play.Do("hit MOTORBIKE1 LaughPoint"));
-            Assert.Matches("sound: oh[124] ", play.Do("hit MOTORBIKE1 OhPoint"));
-            Assert.Matches("sound: yeah[23] ", play.Do("hit MOTORBIKE1 FinishYeahPoint"));
+            Assert.Matches("sound: oh[1-4] ", play.Do("hit MOTORBIKE1 OhPoint"));
+            Assert.Matches("sound: yeah[1-6] ", play.Do("hit MOTORBIKE1 FinishYeahPoint"));
             string voices = "";
             for (int i = 0; i < 12; i++) voices += play.Do("hit MOTORBIKE1 WowPoint", "hit MOTORBIKE1 YeahPoint", "wait 2.1");
-            Assert.Matches("sound: wow[23] ", voices);
-            Assert.DoesNotMatch("sound: wow1 ", voices);
+            Assert.Matches("sound: wow[1-3] ", voices);
             Assert.Matches("sound: biker_(eheheh|ohohoh|yohoo) ", voices);
         }
     }
@@ -291,7 +290,7 @@ public class RaceTests
             Assert.True(play.Get<Rigidbody>("MOTORBIKE1").isKinematic);
             Assert.False(play.Get<Animator>("biker_animated").enabled);
             foreach (string s in new[] { "analytics: Sand_location_1_fail", "sound: crash", "sound: biker_aaa", "sound: LoseLabSnd" }) Assert.Contains(s, log);
-            Assert.Matches("sound: (oh[124]|laugh[12]) ", log);
+            Assert.Matches("sound: (oh[1-4]|laugh[12]) ", log);
         }
         using (Play play = Race())
         {
@@ -570,7 +569,6 @@ public class RaceTests
                 log += play.Since();
                 play.Do("wait 1.1");
             }
-            Assert.DoesNotMatch("sound: (oh3|yeah[14-6]) ", log);
             Assert.Matches("sound: oh4 ", log);
             Assert.Matches("sound: yeah3 ", log);
             Assert.Matches("sound: tire3 ", log);

@@ -87,6 +87,9 @@ public class StartTests
                 string log = play.Do("wait 3");
                 Assert.Contains("Size AssetBundles: 50MB", log);
                 Assert.Contains("scene: start", log);
+                Engine.LoadScene(Scenes.First);
+                play.Do("wait 0.1");
+                Assert.Equal("", play.Get<UILabel>("Perc").text);
             }
         }
         finally
@@ -271,6 +274,22 @@ public class StartTests
         {
             Assert.Equal("Options", Words.options);
             Assert.Equal("Remove Ads", Words.removeads);
+        }
+    }
+
+    // A Chinese device names its script; either one gets the Chinese texts.
+    [Theory]
+    [InlineData("zh-CN")]
+    [InlineData("zh-TW")]
+    public void ChineseDeviceGivesChineseTexts(string culture)
+    {
+        using (Play play = InCulture(culture))
+        {
+            Assert.Equal("设置", Words.options);
+            Words1.SetWords(new[] { "EN", "CN" });
+            Assert.Equal("设置", Words1.options);
+            Words2.SetWords(new[] { "EN", "CH" });
+            Assert.Equal("设置", Words2.options);
         }
     }
 

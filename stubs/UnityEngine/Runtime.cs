@@ -69,7 +69,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, IPhonePlayer, Android }
 
-    public enum SystemLanguage { Chinese, English, French, German, Italian, Japanese, Korean, Polish, Portuguese, Russian, Spanish, Thai, Turkish, Unknown }
+    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, French, German, Italian, Japanese, Korean, Polish, Portuguese, Russian, Spanish, Thai, Turkish, Unknown }
 
     public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
@@ -108,7 +108,11 @@ namespace UnityEngine
             {
                 switch (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
                 {
-                    case "zh": return SystemLanguage.Chinese;
+                    // A device names the script: zh-TW / zh-HK (Hant) traditional, zh-CN simplified.
+                    case "zh":
+                        CultureInfo culture = CultureInfo.CurrentUICulture;
+                        if (culture.Name == "zh") return SystemLanguage.Chinese;
+                        return (culture.Name + culture.Parent.Name).Contains("Hant") ? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified;
                     case "en": return SystemLanguage.English;
                     case "fr": return SystemLanguage.French;
                     case "de": return SystemLanguage.German;
