@@ -20,7 +20,7 @@ public class AdAtStart : MonoBehaviour
         // Hidden until Start decides whether the countdown is needed; when it is skipped the
         // screen never shows.
         AdMenu.SetActive(false);
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
     // Use this for initialization
     private void Start()

@@ -190,21 +190,21 @@ public class AssetBundlesLoadManager : MonoBehaviour
 			// Speed is size*progress/(packages*seconds). With 50 MB at progress 0.4 after 10 s,
 			// that is 2.0 MB/s. At 1.0 or below it is shown as KB/s, so 0.5 reads 500 KB/s.
 			if (System.Math.Round (((size * progress) 
-				/ ((float)countAllPackages * timeLoad)), 1) > 1) {
+				/ (countAllPackages * timeLoad)), 1) > 1) {
 				if (loadingSpeed != null)
 					loadingSpeed (System.Math.Round ((size * progress) 
-					/ ((float)countAllPackages * timeLoad), 1)+" MB/s");
+					/ (countAllPackages * timeLoad), 1)+" MB/s");
 			}
 			else {
 				if (loadingSpeed != null)
 					loadingSpeed (System.Math.Round ((1000 * size * progress) 
-						/ ((float)countAllPackages * timeLoad), 1) +" KB/s");
+						/ (countAllPackages * timeLoad), 1) +" KB/s");
 			}
 		} else {
 			// Offline always reports 0 KB/s.
 			if (loadingSpeed != null)
 				loadingSpeed (System.Math.Round ((0) 
-					/ ((float)countAllPackages * timeLoad), 1) +" KB/s");
+					/ (countAllPackages * timeLoad), 1) +" KB/s");
 		}
 	}
 
@@ -213,11 +213,11 @@ public class AssetBundlesLoadManager : MonoBehaviour
 		if (AssetBundlesInternetChecker.isConnection) {
 			// Remaining MB is (1 - progress/packages)*size. With 50 MB at progress 0.4, that
 			// leaves 30 MB. At 2 MB/s this gives 15 s, shown as "00:15".
-			float sizeDownloud = ((1 - (progress / (float)countAllPackages)) * size);
+			float sizeDownloud = ((1 - (progress / countAllPackages)) * size);
 			int TimeMin = (int)System.Math.Round ((sizeDownloud)
-				/ ((size * progress) / ((float)countAllPackages * timeLoad)), 0) / 60;
+				/ ((size * progress) / (countAllPackages * timeLoad)), 0) / 60;
 			int TimeSec = (int)System.Math.Round ((sizeDownloud)
-				/ ((size * progress) / ((float)countAllPackages * timeLoad)), 0);
+				/ ((size * progress) / (countAllPackages * timeLoad)), 0);
 			// Keeps the display from going negative.
 			if (TimeMin < 0) TimeMin = 0;
 			if (TimeSec < 0) TimeSec = 0;

@@ -51,15 +51,15 @@ public class BarrelExplode : MonoBehaviour {
 				if (OnFail != null) OnFail.Invoke();
 				// An alpha of 1 out of 255 leaves the controls almost invisible without disabling
 				// their objects.
-				GameObject.Find ("RightTiltBut").GetComponent <UITexture>().color = new Color32((byte) 255, (byte) 255, (byte) 255, (byte) 1);
-				GameObject.Find ("LeftTiltBut").GetComponent <UITexture>().color = new Color32((byte) 255, (byte) 255, (byte) 255, (byte) 1);
-				GameObject.Find ("StopBut").GetComponent <UITexture>().color = new Color32((byte) 255, (byte) 255, (byte) 255, (byte) 1);
-				GameObject.Find ("GoBut").GetComponent <UITexture>().color = new Color32((byte) 255, (byte) 255, (byte) 255, (byte) 1);
+				GameObject.Find ("RightTiltBut").GetComponent <UITexture>().color = new Color32(255, 255, 255, 1);
+				GameObject.Find ("LeftTiltBut").GetComponent <UITexture>().color = new Color32(255, 255, 255, 1);
+				GameObject.Find ("StopBut").GetComponent <UITexture>().color = new Color32(255, 255, 255, 1);
+				GameObject.Find ("GoBut").GetComponent <UITexture>().color = new Color32(255, 255, 255, 1);
 				GameObject.Find ("LoseLabel1").GetComponent<Animation>().enabled = true;
 				GameObject.Find ("LoseLabel1").GetComponent<TweenRotation>().enabled = true;
 				GameObject.Find ("LoseLabel1").GetComponent<Animation>().Play ();
 				SoundPlay.instance.playLoseLab ();
-				GameObject.Find ("ProgressLine").GetComponent <UITexture>().color = new Color32((byte) 255, (byte) 255, (byte) 255, (byte) 1);
+				GameObject.Find ("ProgressLine").GetComponent <UITexture>().color = new Color32(255, 255, 255, 1);
 			}
 			
 			// Деактивация анимации персонажа

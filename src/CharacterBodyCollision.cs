@@ -108,10 +108,10 @@ public class CharacterBodyCollision : MonoBehaviour {
 			// takes their place.
 			if (CheckPointDetector.ended == false)
 			{
-				GameObject.Find ("RightTiltBut").GetComponent <UITexture>().color = new Color32((byte) 255, (byte) 255, (byte) 255, (byte) 1);
-				GameObject.Find ("LeftTiltBut").GetComponent <UITexture>().color = new Color32((byte) 255, (byte) 255, (byte) 255, (byte) 1);
-				GameObject.Find ("StopBut").GetComponent <UITexture>().color = new Color32((byte) 255, (byte) 255, (byte) 255, (byte) 1);
-				GameObject.Find ("GoBut").GetComponent <UITexture>().color = new Color32((byte) 255, (byte) 255, (byte) 255, (byte) 1);
+				GameObject.Find ("RightTiltBut").GetComponent <UITexture>().color = new Color32(255, 255, 255, 1);
+				GameObject.Find ("LeftTiltBut").GetComponent <UITexture>().color = new Color32(255, 255, 255, 1);
+				GameObject.Find ("StopBut").GetComponent <UITexture>().color = new Color32(255, 255, 255, 1);
+				GameObject.Find ("GoBut").GetComponent <UITexture>().color = new Color32(255, 255, 255, 1);
 				if (Application.loadedLevelName != "tutor")
 				{
 					if (OnFail != null) OnFail.Invoke();
@@ -120,7 +120,7 @@ public class CharacterBodyCollision : MonoBehaviour {
 					GameObject.Find ("LoseLabel1").GetComponent<Animation>().Play ();
 				}
 				SoundPlay.instance.playLoseLab ();
-				GameObject.Find ("ProgressLine").GetComponent <UITexture>().color = new Color32((byte) 255, (byte) 255, (byte) 255, (byte) 1);
+				GameObject.Find ("ProgressLine").GetComponent <UITexture>().color = new Color32(255, 255, 255, 1);
 			}
 			AnalyticsEvent.Send(Application.loadedLevelName + "_fail");
 			// Деактивация анимации персонажа
@@ -176,7 +176,7 @@ public class CharacterBodyCollision : MonoBehaviour {
 				GameObject.Find ("ReplayBut").GetComponent<BoxCollider>().enabled = true;
 				GameObject.Find ("ReplayBut").GetComponent<UIWidget>().depth = 151;
 				// ignoreTimeScale lets the dimming fade run even while Time.timeScale is 0.
-				TweenColor.Begin (GameObject.Find ("temno"), 0.35f, new Color32((byte) 0, (byte) 0, (byte) 0, (byte) 175)).ignoreTimeScale = true;
+				TweenColor.Begin (GameObject.Find ("temno"), 0.35f, new Color32(0, 0, 0, 175)).ignoreTimeScale = true;
 				// кнопка повтора уровня анимируется
 				GameObject.Find ("ReplayBut/kvad").GetComponent<Animation>().Play ();
 				AnalyticsEvent.Send("fail_tutor");

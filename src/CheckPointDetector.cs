@@ -564,7 +564,7 @@ public class CheckPointDetector : MonoBehaviour {
 		}
 		GameObject.Find("GoBut").GetComponent<BoxCollider>().enabled = false;
 		// ignoreTimeScale lets the dimming fade run while the game is frozen.
-		TweenColor back = TweenColor.Begin(GameObject.Find("temno"), 0.35f, new Color32((byte)0,(byte)0,(byte)0,(byte)175));
+		TweenColor back = TweenColor.Begin(GameObject.Find("temno"), 0.35f, new Color32(0, 0, 0, 175));
 		back.ignoreTimeScale = true;
 		yield return new WaitForSecondsRealtime(0.35f);
 		// The stop button is enabled only after the fade has had time to finish.

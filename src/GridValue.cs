@@ -43,7 +43,7 @@ public class GridValue : MonoBehaviour
                     {
                         Transform but = transform.Find("Level1" + i + "But");
                         but.GetComponent<BoxCollider>().enabled = true;
-                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, (byte)255);
+                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, 255);
                         for (int star = 1; star < 4; star++)
                         {
                             if (Shop.Get("level" + i + "DesertStar" + star) == 1)
@@ -63,7 +63,7 @@ public class GridValue : MonoBehaviour
                         Transform but = transform.Find("Level1" + i + "But");
                         // Locked buttons are drawn at alpha 120 of 255 and lose their collider, so
                         // NGUI sends them no taps.
-                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, (byte)120);
+                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, 120);
                         but.GetComponent<BoxCollider>().enabled = false;
                         for (int star = 1; star < 4; star++)
                         {
@@ -80,7 +80,7 @@ public class GridValue : MonoBehaviour
                     {
                         Transform but = transform.Find("Level2" + i + "But");
                         but.GetComponent<BoxCollider>().enabled = true;
-                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, (byte)255);
+                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, 255);
                         for (int star = 1; star < 4; star++)
                         {
                             if (Shop.Get("level" + i + "ForestStar" + star) == 1)
@@ -96,7 +96,7 @@ public class GridValue : MonoBehaviour
                     else
                     {
                         Transform but = transform.Find("Level2" + i + "But");
-                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, (byte)120);
+                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, 120);
                         but.GetComponent<BoxCollider>().enabled = false;
                         for (int star = 1; star < 4; star++)
                         {
@@ -112,7 +112,7 @@ public class GridValue : MonoBehaviour
                     {
                         Transform but = transform.Find("Level3" + i + "But");
                         but.GetComponent<BoxCollider>().enabled = true;
-                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, (byte)255);
+                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, 255);
                         for (int star = 1; star < 4; star++)
                         {
                             if (Shop.Get("level" + i + "CityStar" + star) == 1)
@@ -128,7 +128,7 @@ public class GridValue : MonoBehaviour
                     else
                     {
                         Transform but = transform.Find("Level3" + i + "But");
-                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, (byte)120);
+                        but.GetComponent<UI2DSprite>().color = new Color32(255, 255, 255, 120);
                         but.GetComponent<BoxCollider>().enabled = false;
                         for (int star = 1; star < 4; star++)
                         {
