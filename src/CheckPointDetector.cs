@@ -564,8 +564,7 @@ public class CheckPointDetector : MonoBehaviour {
 		}
 		GameObject.Find("GoBut").GetComponent<BoxCollider>().enabled = false;
 		// ignoreTimeScale lets the dimming fade run while the game is frozen.
-		TweenColor back = TweenColor.Begin(GameObject.Find("temno"), 0.35f, new Color32(0, 0, 0, 175));
-		back.ignoreTimeScale = true;
+		TweenColor.Begin(GameObject.Find("temno"), 0.35f, new Color32(0, 0, 0, 175)).ignoreTimeScale = true;
 		yield return new WaitForSecondsRealtime(0.35f);
 		// The stop button is enabled only after the fade has had time to finish.
 		GameObject.Find("StopBut").GetComponent<BoxCollider>().enabled = true;
@@ -664,8 +663,7 @@ public class CheckPointDetector : MonoBehaviour {
 		int minutes = time / 600;
 		int seconds = (time % 600) / 10;
 		int millis = time % 10;
-		string timeString = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, millis*10);
-		return timeString;
+		return string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, millis*10);
 	}
 
 	IEnumerator showStar()
@@ -679,7 +677,7 @@ public class CheckPointDetector : MonoBehaviour {
 		int starsCount = 1;
 
 		// Star one is always awarded for finishing.
-		yield return new WaitForSeconds (00.3f);
+		yield return new WaitForSeconds (0.3f);
 		LeanTween.scale (star1, new Vector3 (1, 1, 1), starDelay);
 		SoundPlay.instance.playStar1 ();
 		// One star for beating timeRecord and one for collecting at least coinsFull coins, 3 at

@@ -64,11 +64,6 @@ using UnityEngine;
 		{
 			GameButClick.pauseSub.transform.localPosition = new UnityEngine.Vector3(0, 0, 0);
 
-			try {
-
-			}
-			catch{}
-			
 			GameButClick.replayBut.SetActive (false);
 			GameButClick.PauseBut.SetActive (false);
 			GameButClick.leftTiltBut.SetActive (false);

@@ -10,16 +10,12 @@ using UnityEngine;
 		/// </summary>
 		public static void CreateObject()
 		{
-			GameObject myClone = Instantiate (Resources.Load("Banner/NoInet-Canvas", typeof(GameObject))) as GameObject;
-			GameObject myCloneText = Instantiate (Resources.Load("Banner/MyEventSystem", typeof(GameObject))) as GameObject;
-			
-			
-			GameObject panelNoInet = GameObject.Find ("UI Root");
-			
+			Instantiate (Resources.Load("Banner/NoInet-Canvas", typeof(GameObject)));
+			Instantiate (Resources.Load("Banner/MyEventSystem", typeof(GameObject)));
 		}
 
 		public void testCreateObject()
 		{
-			GameObject myClone = Instantiate (Resources.Load("Banner/NoInet-Canvas", typeof(GameObject))) as GameObject;
+			Instantiate (Resources.Load("Banner/NoInet-Canvas", typeof(GameObject)));
 		}
 	}

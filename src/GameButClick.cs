@@ -138,16 +138,9 @@ public class GameButClick : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		bool @bool = false;
-		GameButClick.stop = @bool;
-		GameButClick.go = @bool;
+		GameButClick.stop = false;
+		GameButClick.go = false;
 		GameButClick.pause = false;
-		try
-		{
-		}
-		catch
-		{
-		}
 		GameButClick.pauseSub.transform.localPosition = new Vector3(0f, 2000f, 0f);
 		Time.timeScale = 1f;
 		AudioListener.pause = false;
@@ -155,15 +148,6 @@ public class GameButClick : MonoBehaviour
 		{
 			// The ragdoll starts hidden. It is shown only when the rider is killed.
 			GameButClick.char_ragdoll_main.SetActive(false);
-			switch (GameButClick.character)
-			{
-			case 1:
-				break;
-			case 2:
-				break;
-			case 3:
-				break;
-			}
 		}
 	}
 	
@@ -270,8 +254,7 @@ public class GameButClick : MonoBehaviour
 	/// </summary>
 	private void OnPress(bool pressed)
 	{
-		string name = base.name;
-		switch (name)
+		switch (base.name)
 		{
 		case "InternetClose":
 			PurchaseError.instance.CloseMessage(GameObject.Find("Internet"));
@@ -404,8 +387,7 @@ public class GameButClick : MonoBehaviour
 	
 	private void OnClick()
 	{
-		string name = base.name;
-		switch (name)
+		switch (base.name)
 		{
 		case "LeftTiltBut":
 			if (Application.loadedLevelName == "tutor")
@@ -558,14 +540,7 @@ public class GameButClick : MonoBehaviour
 			break;
 		case "PauseBut":
 			AnalyticsEvent.Send("PauseBut");
-			if (GameButClick.pause)
-			{
-				setPause(!GameButClick.pause);
-			}
-			else
-			{
-				setPause(!GameButClick.pause);
-			}
+			setPause(!GameButClick.pause);
 			// Opening pause resets the ad delay timer and requests an interstitial. The
 			// interstitial's impression event then calls setPause(true) again, which leaves the
 			// game paused.
@@ -573,14 +548,7 @@ public class GameButClick : MonoBehaviour
 			AMEvents.Ad.Interstitial.ShowInterstitial();
 			break;
 		case "PauseBackToGameBut":
-			if (GameButClick.pause)
-			{
-				setPause(!GameButClick.pause);
-			}
-			else
-			{
-				setPause(!GameButClick.pause);
-			}
+			setPause(!GameButClick.pause);
 			// On resuming, this saves the settings changed on the pause screen and reapplies audio
 			// to whichever bikes are present.
 			Navigation.instance.SetSettings();
@@ -887,12 +855,6 @@ public class GameButClick : MonoBehaviour
 			// An alpha of 1 nearly hides the replay graphic while paused. An alpha of 255 shows it
 			// again.
 			GameObject.Find("PauseReplay").GetComponent<UITexture>().color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, 1);
-			try
-			{
-			}
-			catch
-			{
-			}
 			DisableObj();
 			GameButClick.pause = true;
 			AudioListener.pause = true;
@@ -900,12 +862,6 @@ public class GameButClick : MonoBehaviour
 		}
 		else
 		{
-			try
-			{
-			}
-			catch
-			{
-			}
 			GameObject.Find("PauseReplay").GetComponent<UITexture>().color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
 			GameButClick.pauseSub.transform.localPosition = new Vector3(0f, 2000f, 0f);
 			EnableObj();

@@ -34,14 +34,12 @@ public class LoadLabels : MonoBehaviour
 
     String FormatTime(int time)
     {
-        var l_time = time;
         // Time counts tenths of a second, so 754 gives 1 min, 15 s and 4 tenths, shown as
         // "01:15:40".
-        var l_min = l_time / 600;
-        var l_sec = (l_time % 600) / 10;
+        var l_min = time / 600;
+        var l_sec = (time % 600) / 10;
         var l_msec = (time % 10);
-        var min_sec_mSec = string.Format("{0:00}:{1:00}:{2:00}", l_min, l_sec, l_msec * 10f);
-        return min_sec_mSec;
+        return string.Format("{0:00}:{1:00}:{2:00}", l_min, l_sec, l_msec * 10f);
 
     }
 
