@@ -306,16 +306,16 @@ public class CheckPointDetector : MonoBehaviour {
 	/// Waits 2 s after the finish, then shows the result panel with a random word of praise and
 	/// starts the stars.
 	/// </summary>
-	IEnumerator kek()
+	IEnumerator showResult()
 	{
 		yield return new WaitForSeconds (2f);
 		resultSub.SetActive (true);
 
 		// The int overload excludes the upper bound, so this picks 1 to 5 and every case is
 		// covered.
-		int rr = Random.Range (1, 6);
+		int praise = Random.Range (1, 6);
 
-		switch (rr)
+		switch (praise)
 		{
 		case 1:
 			GameObject.Find ("PreciousLabel").GetComponent<UILabel> ().text = Words.super + "!";
@@ -371,7 +371,7 @@ public class CheckPointDetector : MonoBehaviour {
 				// Called only once per race, because GameObject.Find fails on buttons already
 				// hidden.
 				ButtonDisable();
-				StartCoroutine(kek());
+				StartCoroutine(showResult());
 				GameObject.Find ("PauseReplay").GetComponent<UITexture> ().color = new Color32 (255, 255, 255, 1);
 				if (Application.loadedLevelName == "tutor")
 				{
@@ -407,11 +407,11 @@ public class CheckPointDetector : MonoBehaviour {
 			GameObject.Find ("prog2").GetComponent<UI2DSprite> ().sprite2D = Resources.Load<Sprite> ("Oval2");
 			col.enabled = false;
 			respawnTarget = col.gameObject.transform.position;
-			// The tutorial freezes time here. pffff waits in real time, because scaled waits would
-			// never finish while timeScale is 0.
+			// The tutorial freezes time here. showTiltHint waits in real time, because scaled waits
+			// would never finish while timeScale is 0.
 			if (Application.loadedLevelName == "tutor")
 			{
-				StartCoroutine(pffff());
+				StartCoroutine(showTiltHint());
 				Time.timeScale = 0;
 			}
 			SoundPlay.instance.playCheckpoint ();
@@ -543,7 +543,7 @@ public class CheckPointDetector : MonoBehaviour {
 		}
 	}
 
-	IEnumerator pffff()
+	IEnumerator showTiltHint()
 	{
 		yield return new WaitForSecondsRealtime(0.1f);
 		// Only the tilt button that matches the bike's current lean is highlighted and made
