@@ -3,7 +3,7 @@ using Xunit;
 
 public class LibraryTests
 {
-    // J35: even speed along the curve, and the event carries what it was given.
+    // Even speed along the curve, and the event carries what it was given.
     [Fact]
     public void BezierPointMovesEvenlyAlongTheCurve()
     {

@@ -22,7 +22,7 @@ public class MenuTests
         return play.Get("Main Camera").transform.position;
     }
 
-    // J8: each button moves the camera to its screen; Escape returns to main, and quits there.
+    // Each button moves the camera to its screen; Escape returns to main, and quits there.
     [Fact]
     public void ScreenButtonsMoveTheCamera()
     {
@@ -73,7 +73,7 @@ public class MenuTests
         }
     }
 
-    // J9: no rider chosen yet gives the Madman and the tutorial.
+    // No rider chosen yet gives the Madman and the tutorial.
     [Fact]
     public void PlayPicksCharacterThreeAndLoadsTheTutorial()
     {
@@ -88,7 +88,7 @@ public class MenuTests
         }
     }
 
-    // J10: locations 2, 3, 2; locked areas show the lock with a tappable collider.
+    // Locations 2, 3, 2; locked areas show the lock with a tappable collider.
     [Fact]
     public void LocationArrowsMoveAndShowTheLock()
     {
@@ -113,7 +113,7 @@ public class MenuTests
         }
     }
 
-    // J11: unlocked levels are live with their stars, locked ones are not.
+    // Unlocked levels are live with their stars, locked ones are not.
     [Fact]
     public void TrackGridShowsUnlockedLevelsAndStars()
     {
@@ -138,7 +138,7 @@ public class MenuTests
         }
     }
 
-    // J12: the Granny on Sand 3: bike, garage, sounds, pulses, and the track 6.5 s later.
+    // The Granny on Sand 3: bike, garage, sounds, pulses, and the track 6.5 s later.
     [Fact]
     public void RiderPickOpensTheGarageAndLoadsTheTrack()
     {
@@ -176,7 +176,7 @@ public class MenuTests
         }
     }
 
-    // J13: the three-way toggles, and the bars saved on leaving options.
+    // The three-way toggles, and the bars saved on leaving options.
     [Fact]
     public void MusicAndSoundTogglesAndBars()
     {
@@ -204,7 +204,7 @@ public class MenuTests
         }
     }
 
-    // J14: the connection message closes.
+    // The connection message closes.
     [Fact]
     public void InternetMessageCloses()
     {
@@ -223,7 +223,7 @@ public class MenuTests
         }
     }
 
-    // J15: the panels move in and out; the level button opens the tutorial first.
+    // The panels move in and out; the level button opens the tutorial first.
     [Fact]
     public void PanelsMoveInAndOut()
     {
@@ -246,7 +246,7 @@ public class MenuTests
         }
     }
 
-    // J16: the first run picks the Biker; a pick is saved, highlighted and shown next time.
+    // The first run picks the Biker; a pick is saved, highlighted and shown next time.
     [Fact]
     public void CharacterPickIsSavedAndHighlighted()
     {
@@ -270,7 +270,7 @@ public class MenuTests
         }
     }
 
-    // J17: cells by aspect; the world's finished levels unlocked with their stars.
+    // Cells by aspect; the world's finished levels unlocked with their stars.
     [Theory]
     [InlineData(1920, 1080, 230f)]
     [InlineData(1280, 800, 210f)]

@@ -17,7 +17,7 @@ public class RaceTests
 
     static void Crash(Play play) { play.Do("hit biker_animated Ground"); }
 
-    // J18: the race is reset; the clock counts tenths; the bar and marker follow the bike.
+    // The race is reset; the clock counts tenths; the bar and marker follow the bike.
     [Fact]
     public void StartCheckpointRunsTheClockAndTheBarFollowsTheBike()
     {
@@ -42,7 +42,7 @@ public class RaceTests
         }
     }
 
-    // J19: each checkpoint moves the respawn point, keeps the time and leaves one flag.
+    // Each checkpoint moves the respawn point, keeps the time and leaves one flag.
     [Fact]
     public void CheckpointsSetRespawnTimeAndFlag()
     {
@@ -70,7 +70,7 @@ public class RaceTests
         }
     }
 
-    // J20: coins are taken, counted and faded.
+    // Coins are taken, counted and faded.
     [Fact]
     public void CoinsAreCountedAndTheLabelFades()
     {
@@ -87,7 +87,7 @@ public class RaceTests
         }
     }
 
-    // J21: nitro rides on the bike, pushes 29 times, then drops and goes.
+    // Nitro rides on the bike, pushes 29 times, then drops and goes.
     [Fact]
     public void NitroBoostsThenDrops()
     {
@@ -111,7 +111,7 @@ public class RaceTests
         }
     }
 
-    // J22: falling pieces get their bodies after their delays; crowd points play and re-arm.
+    // Falling pieces get their bodies after their delays; crowd points play and re-arm.
     [Fact]
     public void SceneryFallsAndTheCrowdReacts()
     {
@@ -152,7 +152,7 @@ public class RaceTests
         play.Do("hit MOTORBIKE1 FinishCheckPoint");
     }
 
-    // J23: three stars for a fast finish with every coin, saved, with the next level unlocked.
+    // Three stars for a fast finish with every coin, saved, with the next level unlocked.
     [Fact]
     public void FastFinishWithAllCoinsEarnsThreeStars()
     {
@@ -215,7 +215,7 @@ public class RaceTests
         }
     }
 
-    // J24: the controls set their flags, bools and scale; the bike tilts, goes and brakes.
+    // The controls set their flags, bools and scale; the bike tilts, goes and brakes.
     [Fact]
     public void ControlsDriveTheBike()
     {
@@ -267,7 +267,7 @@ public class RaceTests
         }
     }
 
-    // J25: the rider hitting the ground, or the bike a barrel, ends the run.
+    // The rider hitting the ground, or the bike a barrel, ends the run.
     [Fact]
     public void CrashThrowsTheRiderAndHidesTheControls()
     {
@@ -307,7 +307,7 @@ public class RaceTests
         }
     }
 
-    // J26: replay puts the bike back at the last checkpoint with its time.
+    // Replay puts the bike back at the last checkpoint with its time.
     [Fact]
     public void ReplayReturnsToTheLastCheckpoint()
     {
@@ -340,7 +340,7 @@ public class RaceTests
         }
     }
 
-    // J27: every way to pause stops the race; the back button resumes and reapplies the sound.
+    // Every way to pause stops the race; the back button resumes and reapplies the sound.
     [Theory]
     [InlineData("click PauseBut")]
     [InlineData("keydown Escape")]
@@ -396,7 +396,7 @@ public class RaceTests
         }
     }
 
-    // J28: the result and pause buttons reload, go on or leave.
+    // The result and pause buttons reload, go on or leave.
     [Theory]
     [InlineData("Sand_location_5", "NextBut", "Forest_location_1")]
     [InlineData("City_location_5", "NextBut", "menu")]
@@ -431,7 +431,7 @@ public class RaceTests
         }
     }
 
-    // J29: the tutorial freezes at CheckPoint2 and lights the tilt that rights the bike.
+    // The tutorial freezes at CheckPoint2 and lights the tilt that rights the bike.
     [Fact]
     public void TutorialGuidesTheTiltAndTheReplay()
     {
@@ -466,7 +466,7 @@ public class RaceTests
         }
     }
 
-    // J30: the race camera follows the ragdoll to its offset.
+    // The race camera follows the ragdoll to its offset.
     [Fact]
     public void RaceCameraFollowsItsTarget()
     {
@@ -485,7 +485,7 @@ public class RaceTests
         }
     }
 
-    // J31: the offline overlay comes up, and closing it pauses the race.
+    // The offline overlay comes up, and closing it pauses the race.
     [Fact]
     public void OfflineOverlayClosesIntoPause()
     {
@@ -504,7 +504,7 @@ public class RaceTests
         }
     }
 
-    // J32: the race labels, and del wiping the settings.
+    // The race labels, and del wiping the settings.
     [Fact]
     public void RaceLabelsAndDel()
     {
@@ -520,7 +520,7 @@ public class RaceTests
         }
     }
 
-    // J33: the next level's lock, and saving like the finish.
+    // The next level's lock, and saving like the finish.
     [Fact]
     public void LevelStatusAnswersForTheLoadedScene()
     {
@@ -544,7 +544,7 @@ public class RaceTests
         }
     }
 
-    // J34: clip choices by character or at random, and voice lines that wait their turn.
+    // Clip choices by character or at random, and voice lines that wait their turn.
     [Fact]
     public void SoundPlayersPickTheirClips()
     {

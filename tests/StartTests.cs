@@ -34,7 +34,7 @@ public class StartTests
         finally { Environment.SetEnvironmentVariable("GAME_BUNDLE_URL", null); }
     }
 
-    // J1: size logged, progress shown, then "start"; a second run finds the package cached.
+    // Size logged, progress shown, then "start"; a second run finds the package cached.
     [Fact]
     public void LoaderDownloadsThePackageThenOpensStartAndUsesTheCacheNextTime()
     {
@@ -148,7 +148,7 @@ public class StartTests
         }
     }
 
-    // J2: one block a frame while progress passes k/10, each with its bounce.
+    // One block a frame while progress passes k/10, each with its bounce.
     [Fact]
     public void ProgressBlocksLightAsTheDownloadGrows()
     {
@@ -171,7 +171,7 @@ public class StartTests
         }
     }
 
-    // J3: offline shows the message and the loader's 0 KB/s and 59:59; online hides it.
+    // Offline shows the message and the loader's 0 KB/s and 59:59; online hides it.
     [Fact]
     public void ConnectionIsReportedEverySecond()
     {
@@ -206,7 +206,7 @@ public class StartTests
         }
     }
 
-    // J4: the camera fits the 20 x 10 splash to the screen, or is left alone.
+    // The camera fits the 20 x 10 splash to the screen, or is left alone.
     [Theory]
     [InlineData(2560, 1080, StartSceneArt.Mode.fitIn, 10f / (2560f / 1080f))]
     [InlineData(720, 1280, StartSceneArt.Mode.fitIn, 5f)]
@@ -237,7 +237,7 @@ public class StartTests
         finally { CultureInfo.CurrentUICulture = before; }
     }
 
-    // J5: the device language reaches Words once, and the labels show it.
+    // The device language reaches Words once, and the labels show it.
     [Fact]
     public void GermanDeviceGivesGermanLabels()
     {
@@ -293,7 +293,7 @@ public class StartTests
         }
     }
 
-    // J6: the countdown from 10, held by PauseTimer, then an interstitial and the menu.
+    // The countdown from 10, held by PauseTimer, then an interstitial and the menu.
     [Fact]
     public void AdCountdownRunsToTheMenu()
     {
@@ -338,7 +338,7 @@ public class StartTests
         }
     }
 
-    // J7: a first run goes to the menu at once, which marks the first load done.
+    // A first run goes to the menu at once, which marks the first load done.
     [Fact]
     public void FirstLoadGoesStraightToTheMenuAfterwardsThePanelShows()
     {
